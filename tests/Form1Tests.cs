@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -169,6 +171,17 @@ namespace Tetris.Tests
             Assert.False(form.label3.Visible || form.label5.Visible);
             Assert.Equal("0", form.label4.Text);
             form.Close();
+        }
+
+        [Fact]
+        public void Main_opens_Form1_and_the_program_ends_when_it_is_closed()
+        {
+            Thread main = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+            main.Start();
+            Assert.True(Play.Pump(() => Program.context.MainForm != null && Program.context.MainForm.Visible, 5000));
+            Form1 form = Assert.IsType<Form1>(Program.context.MainForm);
+            form.Invoke((MethodInvoker)form.Close);
+            Assert.True(main.Join(5000));
         }
 
         [Fact]
