@@ -16,9 +16,7 @@ namespace Tetris.Tests
         public void Start_makes_a_new_game_whose_piece_falls_a_row_each_tick()
         {
             Form1 form = Play.Open(new Form1());
-            form.trackBar1.Value = 10;
-            form.button1.PerformClick();
-            Game game = form.game;
+            Game game = Play.Ticking(form);
             int row = game.y1;
             Color cell = Play.Pixel(form.pictureBox1.Image, game.X1 + 5, game.Y1 + 5);
             SolidBrush brush = (SolidBrush)typeof(Form1).GetField("brush_" + game.col).GetValue(form);
@@ -38,9 +36,7 @@ namespace Tetris.Tests
         public void Pause_skips_ticks_and_keys_until_pressed_again()
         {
             Form1 form = Play.Open(new Form1());
-            form.trackBar1.Value = 10;
-            form.button1.PerformClick();
-            Game game = form.game;
+            Game game = Play.Ticking(form);
             form.button2.PerformClick();
             Play.Pump(() => false, 200);
             int row = game.y1, column = game.x1;
@@ -59,9 +55,7 @@ namespace Tetris.Tests
         public void Stop_ends_the_game_for_good_and_gives_the_controls_back()
         {
             Form1 form = Play.Open(new Form1());
-            form.trackBar1.Value = 10;
-            form.button1.PerformClick();
-            Game game = form.game;
+            Game game = Play.Ticking(form);
             form.button3.PerformClick();
             Play.Pump(() => false, 200);
             int row = game.y1;

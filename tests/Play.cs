@@ -33,6 +33,16 @@ namespace Tetris.Tests
         }
 
         /// <summary>
+        /// Clicks Start at the fastest speed, a tick every 300 ms, and lets the game tick.
+        /// </summary>
+        public static dynamic Ticking(Form1 form)
+        {
+            form.trackBar1.Value = 10;
+            form.button1.PerformClick();
+            return form.game;
+        }
+
+        /// <summary>
         /// Handles window messages, and so the game's ticks, until done or ms have passed.
         /// </summary>
         public static bool Pump(Func<bool> done, int ms)
