@@ -86,7 +86,7 @@ namespace Tetris
                 col = "green";
 
             }
-            else if (n > 40 & n < 50|n > 100 & n < 100  | n > 250 & n < 260  | n > 450 & n < 460  | n > 540 & n < 550  )
+            else if (n > 40 & n < 50|n > 100 & n < 110  | n > 250 & n < 260  | n > 450 & n < 460  | n > 540 & n < 550  )
             {
                 x1 = 5;
                 y1 = 2;
