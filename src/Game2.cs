@@ -988,7 +988,7 @@ namespace Tetris
             {
                 GUI.Invoke((MethodInvoker)delegate
                 {
-                    GUI.label4.Font = new Font("Microsoft Sans Serif", (float)38, FontStyle.Bold);
+                    GUI.label4.Font = new Font("Microsoft Sans Serif", 38, FontStyle.Bold);
                 });
             }
 
@@ -996,7 +996,7 @@ namespace Tetris
             {
                 GUI.Invoke((MethodInvoker)delegate
                 {
-                    GUI.label4.Font = new Font("Microsoft Sans Serif", (float)34, FontStyle.Bold);
+                    GUI.label4.Font = new Font("Microsoft Sans Serif", 34, FontStyle.Bold);
                 });
             }
 
@@ -1004,7 +1004,7 @@ namespace Tetris
             {
                 GUI.Invoke((MethodInvoker)delegate
                 {
-                    GUI.label4.Font = new Font("Microsoft Sans Serif", (float)29, FontStyle.Bold);
+                    GUI.label4.Font = new Font("Microsoft Sans Serif", 29, FontStyle.Bold);
                 });
             }
         }
@@ -1024,7 +1024,7 @@ namespace Tetris
             {
                 GUI.Invoke((MethodInvoker)delegate
                 {
-                    GUI.label4.Font = new Font("Microsoft Sans Serif", (float)42, FontStyle.Bold);
+                    GUI.label4.Font = new Font("Microsoft Sans Serif", 42, FontStyle.Bold);
                 });
             }
 
@@ -1032,7 +1032,7 @@ namespace Tetris
             {
                 GUI.Invoke((MethodInvoker)delegate
                 {
-                    GUI.label4.Font = new Font("Microsoft Sans Serif", (float)34, FontStyle.Bold);
+                    GUI.label4.Font = new Font("Microsoft Sans Serif", 34, FontStyle.Bold);
                 });
             }
 
@@ -1040,7 +1040,7 @@ namespace Tetris
             {
                 GUI.Invoke((MethodInvoker)delegate
                 {
-                    GUI.label4.Font = new Font("Microsoft Sans Serif", (float)30, FontStyle.Bold);
+                    GUI.label4.Font = new Font("Microsoft Sans Serif", 30, FontStyle.Bold);
                 });
             }
         }
@@ -1055,7 +1055,7 @@ namespace Tetris
         {
             GUI.Invoke((MethodInvoker)delegate
             {
-                GUI.label4.Font = new Font("Microsoft Sans Serif", (float)30, FontStyle.Bold);
+                GUI.label4.Font = new Font("Microsoft Sans Serif", 30, FontStyle.Bold);
             });
         }
 
@@ -1063,7 +1063,7 @@ namespace Tetris
         {
             GUI.Invoke((MethodInvoker)delegate
             {
-                GUI.label4.Font = new Font("Microsoft Sans Serif", (float)26, FontStyle.Bold);
+                GUI.label4.Font = new Font("Microsoft Sans Serif", 26, FontStyle.Bold);
             });
         }
 
@@ -1071,7 +1071,7 @@ namespace Tetris
         {
             GUI.Invoke((MethodInvoker)delegate
             {
-                GUI.label4.Font = new Font("Microsoft Sans Serif", (float)21, FontStyle.Bold);
+                GUI.label4.Font = new Font("Microsoft Sans Serif", 21, FontStyle.Bold);
             });
         }
     }
